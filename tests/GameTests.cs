@@ -96,12 +96,13 @@ public class GameTests : IDisposable
     [Fact]
     public void NewKeysBindTheActionsInOrder()
     {
+        Keys[] keys = { Keys.Q, Keys.W, Keys.E, Keys.R, Keys.T };
         Frame();
-        foreach (Keys key in new[] { Keys.Q, Keys.W, Keys.E, Keys.R, Keys.T })
+        foreach (Keys key in keys)
         {
             Tap(key);
         }
-        Assert.Equal(new[] { Keys.Q, Keys.W, Keys.E, Keys.R, Keys.T }, new[] { InputHelper.JumpKey,
+        Assert.Equal(keys, new[] { InputHelper.JumpKey,
             InputHelper.ModeKey, InputHelper.ResetScreenKey, InputHelper.SwitchLeftKey, InputHelper.SwitchRightKey });
         Assert.False(exited);
     }
